@@ -9,7 +9,7 @@ namespace Tests
         /// <summary>
         /// Runs the program's Main in a fresh working folder holding vstup.txt and returns vystup.txt.
         /// </summary>
-        private static string Run(params string[] input)
+        private static string run(params string[] input)
         {
             var folder = Directory.CreateTempSubdirectory().FullName;
             var previous = Directory.GetCurrentDirectory();
@@ -29,14 +29,14 @@ namespace Tests
         [Fact]
         public void WritesFirstPlayableSwap()
         {
-            Assert.Equal("4 5 4 6", Run("skipped", "01201201", "12012012", "53453453", "34534534",
+            Assert.Equal("4 5 4 6", run("skipped", "01201201", "12012012", "53453453", "34534534",
                 "12012212", "20120120", "34534534", "45345345"));
         }
 
         [Fact]
         public void WritesMessageWhenNoSwapMakesALine()
         {
-            Assert.Equal("My software is too stupid to do this/No more possible solutions", Run("skipped",
+            Assert.Equal("My software is too stupid to do this/No more possible solutions", run("skipped",
                 "01201201", "12012012", "53453453", "34534534", "12012012", "20120120", "34534534", "45345345"));
         }
     }
