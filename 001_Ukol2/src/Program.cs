@@ -15,6 +15,7 @@ namespace Ukol2
             // second line on.
             reader.ReadLine();
             board = new Board(reader);
+            reader.Close();
             BoardCoords from, to;
             StreamWriter writer = new StreamWriter("vystup.txt");
             if (board.FindNextBest(out from, out to))

@@ -24,9 +24,10 @@ namespace TohleBudeUkol
             // If the dialog is cancelled, board stays null and clicks are ignored.
             if (fileDialog.ShowDialog() == true)
             {
-                // The reader is passed to Board and never disposed here, so the file stays open.
+                // Board reads the whole file in its constructor, so the reader is closed right after.
                 var reader = new StreamReader(fileDialog.FileName);
                 board = new Board(reader);
+                reader.Close();
                 // The handler subscribes after the constructor's render, so ForceRender supplies
                 // the first drawing. Score updates are marshalled to the UI thread.
                 board.OnScoreChanged += (score) => Dispatcher.Invoke<string>(() => currentScore.Text = score.ToString());
