@@ -24,7 +24,7 @@ namespace TohleBudeUkol
             // If the dialog is cancelled, board stays null and clicks are ignored.
             if (fileDialog.ShowDialog() == true)
             {
-                // Board reads the whole file in its constructor, so the reader is closed right after.
+                // Board reads all it needs in its constructor, so the reader is closed right after.
                 var reader = new StreamReader(fileDialog.FileName);
                 board = new Board(reader);
                 reader.Close();
