@@ -306,10 +306,10 @@ namespace TohleBudeUkol
         /// Gets a stone at given row and col.
         /// </summary>
         /// <param name="coords"></param>
-        /// <param name="stoness"></param>
+        /// <param name="stones"></param>
         /// <returns></returns>
-        public static Stone getStoneAt(BoardCoords coords, Stone[,] stoness)
-            => getStoneAt(coords.Row, coords.Col, stoness);
+        public static Stone getStoneAt(BoardCoords coords, Stone[,] stones)
+            => getStoneAt(coords.Row, coords.Col, stones);
         /// <summary>
         /// Gets a stone at given row and col.
         /// </summary>
