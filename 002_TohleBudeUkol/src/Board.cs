@@ -274,15 +274,15 @@ namespace TohleBudeUkol
             {
                 for(int i = 0; i < 8; i++)
                 {
-                    var stone = new BoardCoords(k,i);
-                    if (getStoneAt(stone, stonesData) == null)
+                    var coords = new BoardCoords(k,i);
+                    if (getStoneAt(coords, stonesData) == null)
                     {
                         var done = false;
                         // j starts at 0, but that cell is already known to be empty, so the
                         // effective search starts one row higher and stops at row 0.
                         for(int j = 0; (j < k + 1) && !done; j++)
                         {
-                            var stoneToDown = stone.Up(j);
+                            var stoneToDown = coords.Up(j);
                             if (getStoneAt(stoneToDown, stonesData) != null)
                             {
                                 stonesData[k, i] = stonesData[k - j, i];
