@@ -59,9 +59,8 @@ namespace TohleBudeUkol
                 {
                     foreach (var character in line)
                     {
-                        var color = int.Parse(character.ToString());
                         var stone = new Stone();
-                        stone.Color = (StoneColor)color;
+                        stone.Color = (StoneColor)int.Parse(character.ToString());
                         stones[i].Add(stone);
                     }
                 }
