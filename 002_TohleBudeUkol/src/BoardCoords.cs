@@ -44,7 +44,7 @@ namespace TohleBudeUkol
                 case Direction.left: return Left(offset);
                 case Direction.right: return Right(offset);
             }
-            return new BoardCoords(-1, -1);
+            return invalid;
         }
 
         /// <summary>
